@@ -1,0 +1,54 @@
+using System;
+using Assets.Scripts.Heroes;
+
+namespace Assets.Scripts.Fight
+{
+    /// <summary>
+    /// Spreads one damage total over heroes called in turn until the total is used up.
+    /// </summary>
+    public class DamageDistributor
+    {
+        private readonly double _originDamage;
+        private double _restDamage;
+
+        public DamageDistributor(double damage)
+        {
+            _originDamage = _restDamage = damage;
+        }
+
+        public void Damage(Hero hero)
+        {
+            // Heroes after the pool is spent take no damage; the last hero hit can overshoot the
+            // remainder.
+            if (_restDamage <= 0)
+            {
+                return;
+            }
+            // Seeded from the clock's milliseconds per call, so heroes hit within the same
+            // millisecond get the same roll.
+            var random = new Random(DateTime.Now.Millisecond);
+            double divider = 0.5;
+            if (hero is Warriror)
+            {
+                divider = random.Next(20, 40) / 100.0;
+            }
+            if (hero is Rogue)
+            {
+                divider = random.Next(20, 40) / 100.0;
+            }
+            if (hero is Wizard)
+            {
+                divider = random.Next(20, 40) / 100.0;
+            }
+            if (hero is Priest)
+            {
+                divider = random.Next(20, 40) / 100.0;
+            }
+            // Each hit is 20 to 39 percent of the original damage, not of the remainder, e.g. 100
+            // damage and 0.35 gives 35.
+            var damage = (int)(_originDamage * divider);
+            hero.Hp -= damage;
+            _restDamage -= damage;
+        }
+    }
+}
