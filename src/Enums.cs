@@ -4,6 +4,7 @@
 /// </summary>
 public enum Heroes
 {
+    None = 0,
     Talbot = 1,
     Hood = 2,
     Morion = 3,

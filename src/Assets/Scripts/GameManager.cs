@@ -4,6 +4,7 @@ namespace Assets.Scripts
     using System.Linq;
     using UnityEngine.UI;
     using Contracts;
+    using Heroes;
     using Guild;
     using Tools;
     using UnityEngine;

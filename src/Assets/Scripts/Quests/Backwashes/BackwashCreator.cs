@@ -15,7 +15,7 @@ namespace Assets.Scripts.Quests.Backwashes
 			Backwashes = new List<Backwash>();
 		}
 
-		public void ArtifactBW(Artifact artifact)
+		public BackwashCreator ArtifactBW(Artifact artifact)
 		{
 			// All artifacts share one ArtifactBW, so its description lists them together.
 			var bw = Backwashes.FirstOrDefault(b => b is ArtifactBW);
@@ -25,62 +25,74 @@ namespace Assets.Scripts.Quests.Backwashes
                     Backwashes.Add(bw);
 			}
                 ((ArtifactBW)bw).Add(artifact);
+			return this;
 		}
 
-		public void DestroyAdventureBW()
+		public BackwashCreator DestroyAdventureBW()
 		{
 			Backwashes.Add(new DestroyAdventureBW());
+			return this;
 		}
 
-		public void FameBW(int value)
+		public BackwashCreator FameBW(int value)
 		{
 			Backwashes.Add(new FameBW(value));
+			return this;
 		}
 
-		public void GoldBW(int value)
+		public BackwashCreator GoldBW(int value)
 		{
 			Backwashes.Add(new GoldBW(value));
+			return this;
 		}
 
-		public void HpBW(int value)
+		public BackwashCreator HpBW(int value)
 		{
 			Backwashes.Add(new HpBW(value));
+			return this;
 		}
 
-		public void RestHpPercentBW(int value)
+		public BackwashCreator RestHpPercentBW(int value)
 		{
 			Backwashes.Add(new RestHpPercentBW(value));
+			return this;
 		}
 
-		public void ReputationBW(int value)
+		public BackwashCreator ReputationBW(int value)
 		{
 			Backwashes.Add(new ReputationBW(value));
+			return this;
 		}
 
-		public void XpBW(int value)
+		public BackwashCreator XpBW(int value)
 		{
 			Backwashes.Add(new XpBW(value));
+			return this;
 		}
 
-		public void NotificationBW(string name, string description, float timeToAppear)
+		public BackwashCreator NotificationBW(string name, string description, float timeToAppear)
 		{
 			// Each call adds a separate effect, so calling twice runs it twice.
 			Backwashes.Add(new NotificationBW(name, description, timeToAppear));
+			return this;
 		}
 
-		public void NotificationBW(Notification notification)
+		public BackwashCreator NotificationBW(Notification notification)
 		{
 			Backwashes.Add(new NotificationBW(notification));
+			return this;
 		}
 
-		public void NewQuestBW(string location, string name)
+		public BackwashCreator NewQuestBW(string location, string name)
 		{
 			Backwashes.Add(new NewQuestBW(location, name));
+			return this;
 		}
 
-		public void ContractBW(LocationQuest locationQuest)
+		public BackwashCreator ContractBW(LocationQuest locationQuest)
 		{
 			Backwashes.Add(new ContractBW(locationQuest));
+			return this;
 		}
 	}
 }

@@ -11,5 +11,7 @@ namespace Assets.Scripts.Quests.Backwashes {
         public override void Run(Adventure adventure, Party party) {
             adventure.Location.DestroyAdventure(adventure);
         }
+
+        public override void Run() { throw new System.NotImplementedException(); }
     }
 }

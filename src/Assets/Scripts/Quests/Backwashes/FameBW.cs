@@ -19,5 +19,7 @@ namespace Assets.Scripts.Quests.Backwashes {
         public override void Run(Adventure adventure, Party party) {
             party.Fame += this._fameValue;
         }
+
+        public override void Run() { throw new System.NotImplementedException(); }
     }
 }

@@ -26,5 +26,7 @@ namespace Assets.Scripts.Quests.Backwashes
             // Each hero gets the full value, so a party of four with -30 loses 120 Hp in total.
             party.Heroes.ForEach(h => h.Hp += _hpValue);
         }
+
+        public override void Run() { throw new System.NotImplementedException(); }
     }
 }

@@ -18,5 +18,7 @@ namespace Assets.Scripts.Quests.Backwashes {
         public override void Run(Adventure adventure, Party party) {
             party.Reputatuion += _reputationValue;
         }
+
+        public override void Run() { throw new System.NotImplementedException(); }
     }
 }

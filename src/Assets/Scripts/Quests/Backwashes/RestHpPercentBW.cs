@@ -20,5 +20,7 @@ namespace Assets.Scripts.Quests.Backwashes {
             // Hp to 0.
             party.Heroes.ForEach(h => h.Hp = (int) (h.Hp*(1 + (_hpPercentValue/100F))));
         }
+
+        public override void Run() { throw new System.NotImplementedException(); }
     }
 }

@@ -17,5 +17,7 @@ namespace Assets.Scripts.Quests.Backwashes {
         public override void Run(Adventure adventure, Party party) {
             party.TakeExperience(_xpValue);
         }
+
+        public override void Run() { throw new System.NotImplementedException(); }
     }
 }

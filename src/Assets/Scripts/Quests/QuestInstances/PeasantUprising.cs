@@ -1,8 +1,6 @@
 using UnityEngine;
 using Assets.Scripts.Fight;
 using Assets.Scripts.Artifacts;
-using Assets.Scripts.Adventure;
-using Assets.Scripts.Base.BaseWorld;
 
 namespace Assets.Scripts.Quests.QuestInstances {
 	/// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.Scripts.Fight;
-using Assets.Scripts.Base.BaseWorld;
 using Assets.Scripts.Artifacts;
 
 namespace Assets.Scripts.Quests.QuestInstances

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Assets.Scripts.Fight;
-using Assets.Scripts.Adventure;
-using Assets.Scripts.Base.BaseWorld;
 using Assets.Scripts.Artifacts;
 
 

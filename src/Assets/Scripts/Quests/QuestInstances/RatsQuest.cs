@@ -1,9 +1,6 @@
 using UnityEngine;
 using Assets.Scripts.Fight;
 using Assets.Scripts.Artifacts;
-using Assets.Scripts.Logger;
-using Assets.Scripts.Adventure;
-using Assets.Scripts.Base.BaseWorld;
 using Assets.Scripts.Quests;
 
 
