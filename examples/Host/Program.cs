@@ -41,6 +41,9 @@ namespace Host
 			CaveScenes.Register();
 			GuildScene.Register();
 			EngineLoop.LoadNow(scene);
+			// Seeded again after Awake (the guild's ContractGenerator seeds from the clock); the mouse starts mid-screen.
+			if (seed.HasValue) UnityEngine.Random.InitState(seed.Value);
+			Input.SetMousePosition(new Vector3(Screen.width / 2f, Screen.height / 2f));
 			return new Game();
 		}
 
