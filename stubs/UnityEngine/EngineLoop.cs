@@ -262,8 +262,8 @@ namespace UnityEngine
 
 		/// <summary>The host holds or releases a key (or mouse button) between frames.</summary>
 		public static void SetKey(KeyCode key, bool down) { if (down) held.Add(key); else held.Remove(key); }
-		/// <summary>The host holds a key for the next frame only.</summary>
-		public static void Press(KeyCode key) { held.Add(key); pressed.Add(key); }
+		/// <summary>The host holds a key for the next frame only (a fresh press, even right after another).</summary>
+		public static void Press(KeyCode key) { held.Add(key); pressed.Add(key); before.Remove(key); }
 		public static void SetMousePosition(Vector3 position) { mouse = position; }
 
 		internal static void BeginFrame() { mouseDelta = mouse - mouseBefore; }
