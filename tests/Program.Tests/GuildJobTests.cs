@@ -25,7 +25,8 @@ namespace Program.Tests
 
 		public static GameObject Find(string path) { return Commands.Find(path); }
 		public static bool Shown(string path) { return EngineLoop.AllObjects().Any(o => o.activeInHierarchy && ("/" + Commands.PathOf(o)).EndsWith("/" + path)); }
-		public static string Text(string path) { return Find(path).GetComponent<Text>().text; }
+		/// <summary>The text of the object at that path, shown or not.</summary>
+		public static string Text(string path) { return EngineLoop.AllObjects().First(o => ("/" + Commands.PathOf(o)).EndsWith("/" + path)).GetComponent<Text>().text; }
 		public static Party Party(int index = 0) { return GameManager.GetParties()[index]; }
 
 		/// <summary>A left click on the map at a world point (the party covers the guild's centre).</summary>
@@ -35,7 +36,7 @@ namespace Program.Tests
 			return game.Run(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}", p.x, p.y), "press Mouse0");
 		}
 
-		public static string OpenGuild(this Game game) { return game.ClickAt(GuildHall.Instance.transform.position + new Vector3(0.7f, 0)); }
+		public static string OpenGuild(this Game game) { return game.ClickAt(GuildHall.Instance.transform.position + new Vector3(0.7f, 0)) + game.Run("wait 0.02"); }
 		public static string Click(this Game game, Adventure adventure) { return game.ClickAt(adventure.transform.position); }
 
 		/// <summary>Sends the selected party to the adventure of that quest and waits until its window opens.</summary>
