@@ -102,6 +102,7 @@ namespace Host
 
 			// Managers: Guild (above), TimeManager and QuestManager wake before GameManager.
 			var time = Obj("TimeManager").Add<TimeManager>();
+			time.DayDuration = 5;
 			var quests = Obj("QuestManager").Add<QuestManager>();
 			var game = Obj("GameManager").Add<GameManager>();
 			Obj("LocationManager").Add<LocationManager>();
