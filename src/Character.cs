@@ -206,8 +206,7 @@ public class Bullet : Attack
         {
             World.ResolveHit(OwnerActor, TargetActor);
             
-            // Tests HitPoints, the maximum, rather than CurrentHitPoints.
-            if (TargetActor.HitPoints <= 0)
+            if (TargetActor.CurrentHitPoints <= 0)
             {
                 OnTargetDead();
             }

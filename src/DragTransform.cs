@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// Follows the mouse while dragging is true; only the release handlers change that flag here.
+/// Follows the mouse while dragging is true; the press handlers start it and the release handlers end it.
 /// </summary>
 public class DragTransform : MonoBehaviour, IPointerUpHandler, IPointerDownHandler
 {
@@ -16,7 +16,9 @@ public class DragTransform : MonoBehaviour, IPointerUpHandler, IPointerDownHandl
     {}
 
     private void OnMouseDown()
-    {}
+    {
+        dragging = true;
+    }
 
     private void OnMouseUp()
     {
@@ -35,7 +37,7 @@ public class DragTransform : MonoBehaviour, IPointerUpHandler, IPointerDownHandl
 
     public void OnPointerDown(PointerEventData eventData)
     {
-        
+        dragging = true;
     }
 
     public void OnPointerUp(PointerEventData eventData)

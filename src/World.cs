@@ -243,7 +243,7 @@ public class World : MonoBehaviour
             heroActor.CurrentArmor = heroActor.Armor;
 
             if (heroActor.MinHPReg > 0)
-                heroActor.ArmorRegen = UnityEngine.Random.Range(heroActor.MinHPReg, heroActor.MaxHPReg);
+                heroActor.HitPointsRegen = UnityEngine.Random.Range(heroActor.MinHPReg, heroActor.MaxHPReg);
 
             if (heroActor.MinSPReg > 0)
                 heroActor.ArmorRegen = UnityEngine.Random.Range(heroActor.MinSPReg, heroActor.MaxSPReg);
@@ -526,6 +526,15 @@ public class World : MonoBehaviour
 
     public void CheckLevelEnds ()
     {
+        if (Player.CurrentHitPoints <= 0)
+        {
+            Transition.Inverse = false;
+            Transition.TwoWay = false;
+            Transition.OnDone += PlayerDead_Transition_OnDone;
+            Transition.BeginTransition();
+            return;
+        }
+
         var cpuActors = this.GetComponentsInChildren<CpuActor>();
         var cpuActorsAlive = cpuActors.Where (x => x.CurrentHitPoints > 0);
         if (levelEnd && !cpuActorsAlive.Any ())

@@ -17,7 +17,7 @@ namespace UnityEngine
 			get { return EngineLoop.AllComponents().OfType<Camera>().FirstOrDefault(c => c.enabled && c.gameObject.activeInHierarchy && c.CompareTag("MainCamera")); }
 		}
 
-		float UnitsPerPixel { get { return orthographicSize * 2 / Screen.height; } }
+		internal float UnitsPerPixel { get { return orthographicSize * 2 / Screen.height; } }
 
 		public Vector3 ScreenToWorldPoint(Vector3 p)
 		{
@@ -203,7 +203,16 @@ namespace UnityEngine
 	{
 		public Vector2 offset;
 		public Vector2 size = Vector2.one;
-		public override Bounds bounds { get { return new Bounds(transform.position + (Vector3)offset, new Vector3(size.x, size.y, 0)); } }
+		public override Bounds bounds
+		{
+			get
+			{
+				var b = new Bounds(transform.position + (Vector3)offset, new Vector3(size.x, size.y, 0));
+				// On a UI object (screen pixels) the collider lies where the main camera shows those pixels.
+				var camera = transform is RectTransform ? Camera.main : null;
+				return camera == null ? b : new Bounds(camera.ScreenToWorldPoint(b.center), b.size * camera.UnitsPerPixel);
+			}
+		}
 		internal override void CopyState(Component original, Func<object, object> map)
 		{
 			base.CopyState(original, map);
