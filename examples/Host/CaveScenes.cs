@@ -46,7 +46,7 @@ namespace Host
 			fireball.Add<Bullet>();
 			fireball.Add<Renderer>();
 			fireball.Add<LightningBolt>();
-			// Stats: HP, damage, armour, HP regen, armour regen (each the bottom of its range).
+			// Hero(name, ..., attack range, then the bottom of the HP, damage, armour, HP regen and armour regen ranges).
 			var world = Obj("World").Add<World>();
 			world.KnightHeroPrefabs = new[] { Hero<CpuKnightActor>("Knight", prefabs, simple, 1, 30, 6, 2, 1, 0) };
 			world.ArcherHeroPrefabs = new[] { Hero<CpuArcherActor>("Archer", prefabs, simple, 5, 20, 5, 0, 1, 0) };
