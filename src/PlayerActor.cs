@@ -33,6 +33,7 @@ public class PlayerActor : Actor
 			// stage fully healed and armoured.
 			CurrentHitPoints = HitPoints;
 			HitPointsRegen += skill.HitPointsRegen * item.Value;
+			Damage += skill.Damage * item.Value;
 
 			Armor += skill.Armor * item.Value;
 			CurrentArmor = Armor;

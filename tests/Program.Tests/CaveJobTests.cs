@@ -278,6 +278,7 @@ namespace Program.Tests
 			game.Run("click Close", "wait 0.04");
 			Assert.Equal(1, Account.CurrentStage);
 			Assert.Equal(150, Cave.Player.HitPoints);
+			Assert.Equal(15, Cave.Player.Damage);
 		}
 
 		[Fact]
