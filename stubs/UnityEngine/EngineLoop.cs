@@ -225,7 +225,6 @@ namespace UnityEngine
 		public static float timeScale = 1;
 		public static float time;
 		public static float unscaledTime;
-		public static float fixedDeltaTime { get { return EngineLoop.FrameStep; } }
 	}
 
 	public enum KeyCode
@@ -255,8 +254,6 @@ namespace UnityEngine
 		{
 			if (axis == "Mouse X") return mouseDelta.x;
 			if (axis == "Mouse Y") return mouseDelta.y;
-			if (axis == "Horizontal") return (GetKey(KeyCode.RightArrow) ? 1 : 0) - (GetKey(KeyCode.LeftArrow) ? 1 : 0);
-			if (axis == "Vertical") return (GetKey(KeyCode.UpArrow) ? 1 : 0) - (GetKey(KeyCode.DownArrow) ? 1 : 0);
 			throw new ArgumentException("Input Axis " + axis + " is not setup.");
 		}
 
@@ -291,8 +288,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine(message); }
-		public static void LogError(object message) { Console.WriteLine(message); }
 	}
 
 	public static class Resources

@@ -8,9 +8,7 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5;
-		public Color backgroundColor;
 
 		public static Camera main
 		{
@@ -109,15 +107,12 @@ namespace UnityEngine
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX, flipY;
 		internal override void CopyState(Component original, Func<object, object> map)
 		{
 			base.CopyState(original, map);
 			var o = (SpriteRenderer)original;
 			sprite = o.sprite;
 			color = o.color;
-			flipX = o.flipX;
-			flipY = o.flipY;
 		}
 	}
 
@@ -132,16 +127,13 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool playOnAwake = true;
-		public bool loop;
-		public float volume = 1;
 		float startedAt = float.NaN;
 
 		public bool isPlaying
 		{
-			get { return !float.IsNaN(startedAt) && clip != null && (loop || Time.unscaledTime - startedAt < clip.length); }
+			get { return !float.IsNaN(startedAt) && clip != null && Time.unscaledTime - startedAt < clip.length; }
 		}
 		public void Play() { startedAt = Time.unscaledTime; }
-		public void PlayOneShot(AudioClip oneShot) { }
 		public void Stop() { startedAt = float.NaN; }
 		internal override void CopyState(Component original, Func<object, object> map)
 		{
@@ -149,18 +141,14 @@ namespace UnityEngine
 			var o = (AudioSource)original;
 			clip = o.clip;
 			playOnAwake = o.playOnAwake;
-			loop = o.loop;
-			volume = o.volume;
 		}
 	}
 
 	public class Animation : Behaviour
 	{
 		public bool isPlaying { get; private set; }
-		public string Playing { get; private set; }
-		public bool Play() { isPlaying = true; Playing = "default"; return true; }
-		public bool Play(string animation) { isPlaying = true; Playing = animation; return true; }
-		public void Stop() { isPlaying = false; Playing = null; }
+		public bool Play() { isPlaying = true; return true; }
+		public void Stop() { isPlaying = false; }
 	}
 
 	public static class GUI
@@ -177,7 +165,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 	}
 
@@ -189,20 +176,19 @@ namespace UnityEngine
 		internal override void CopyState(Component original, Func<object, object> map)
 		{
 			var o = (BoxCollider)original;
-			center = o.center; size = o.size; enabled = o.enabled; isTrigger = o.isTrigger;
+			center = o.center; size = o.size; enabled = o.enabled;
 		}
 	}
 
 	public class Collider2D : Behaviour
 	{
-		public bool isTrigger;
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 	}
 
 	public class BoxCollider2D : Collider2D
 	{
 		public Vector2 offset;
-		public Vector2 size = Vector2.one;
+		public Vector2 size = new Vector2(1, 1);
 		public override Bounds bounds
 		{
 			get
@@ -217,7 +203,7 @@ namespace UnityEngine
 		{
 			base.CopyState(original, map);
 			var o = (BoxCollider2D)original;
-			offset = o.offset; size = o.size; isTrigger = o.isTrigger;
+			offset = o.offset; size = o.size;
 		}
 	}
 

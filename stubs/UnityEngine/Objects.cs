@@ -33,7 +33,6 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Cloner.Clone(original, position, rotation, parent); }
 
 		public static void Destroy(Object obj) { if (obj) EngineLoop.PendingDestroy.Add(obj); }
-		public static void DestroyImmediate(Object obj) { EngineLoop.DestroyNow(obj); }
 
 		public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
 		public static T[] FindObjectsOfType<T>() where T : Object
@@ -146,14 +145,12 @@ namespace UnityEngine
 	public class Behaviour : Component
 	{
 		public bool enabled = true;
-		public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
 		internal override void CopyState(Component original, Func<object, object> map) { enabled = ((Behaviour)original).enabled; }
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started;
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -164,9 +161,7 @@ namespace UnityEngine
 		public Vector3 localScale = Vector3.one;
 		public Quaternion rotation = Quaternion.identity;
 
-		public Quaternion localRotation { get { return rotation; } set { rotation = value; } }
 		public Transform parent { get { return parentTransform; } set { SetParent(value); } }
-		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public Vector3 position
 		{
 			get { return parentTransform == null ? localPosition : parentTransform.position + localPosition; }
@@ -204,17 +199,8 @@ namespace UnityEngine
 			parentTransform.children.Remove(this);
 			parentTransform.children.Add(this);
 		}
-		public void SetAsFirstSibling()
-		{
-			if (parentTransform == null) return;
-			parentTransform.children.Remove(this);
-			parentTransform.children.Insert(0, this);
-		}
-		public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentTransform) if (t == p) return true; return false; }
 		public void Rotate(Vector3 axis, float angle) { rotation = rotation * Quaternion.AngleAxis(angle, axis); }
-		public void Rotate(Vector3 eulerAngles) { rotation = rotation * Quaternion.AngleAxis(eulerAngles.z, Vector3.forward); }
 		public void Translate(Vector3 v) { position = position + v; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
 		internal IEnumerable<Transform> Tree()
@@ -239,11 +225,6 @@ namespace UnityEngine
 	{
 		public Vector2 sizeDelta;
 		public Rect rect { get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); } }
-		public void SetSizeWithCurrentAnchors(RectTransform.Axis axis, float size)
-		{
-			if (axis == Axis.Horizontal) sizeDelta.x = size; else sizeDelta.y = size;
-		}
-		public enum Axis { Horizontal, Vertical }
 	}
 
 	/// <summary>Instantiate: clones a hierarchy and points references inside it at the clones.</summary>

@@ -21,8 +21,6 @@ namespace UnityEngine.Events
 	{
 		internal readonly List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke() { foreach (var l in listeners.ToList()) EngineLoop.Guard(() => l()); }
 	}
 }
@@ -42,24 +40,20 @@ namespace UnityEngine.UI
 	public class Image : Graphic
 	{
 		public Sprite sprite;
-		public float fillAmount = 1;
 		internal override void CopyState(Component original, Func<object, object> map)
 		{
 			base.CopyState(original, map);
 			sprite = ((Image)original).sprite;
-			fillAmount = ((Image)original).fillAmount;
 		}
 	}
 
 	public class Text : Graphic
 	{
 		public string text = "";
-		public int fontSize = 14;
 		internal override void CopyState(Component original, Func<object, object> map)
 		{
 			base.CopyState(original, map);
 			text = ((Text)original).text;
-			fontSize = ((Text)original).fontSize;
 		}
 	}
 
@@ -84,29 +78,19 @@ namespace UnityEngine.UI
 	public class ScrollRect : Behaviour
 	{
 		public float verticalNormalizedPosition = 1;
-		public float horizontalNormalizedPosition;
 	}
 }
 
 namespace UnityEngine.EventSystems
 {
-	public class EventSystem : Behaviour { }
-
-	public class BaseEventData { }
-
-	public class PointerEventData : BaseEventData
+	public class PointerEventData
 	{
 		public List<GameObject> hovered = new List<GameObject>();
 		public Vector2 position;
-		public GameObject pointerPress;
-		public PointerEventData() { }
-		public PointerEventData(EventSystem eventSystem) { }
 	}
 
 	public interface IEventSystemHandler { }
 	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
 	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-	public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
-	public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
 }
