@@ -27,13 +27,13 @@ public class SkillSlot : MonoBehaviour
 		if (!Available || Account.Exp <= 0) {
 			return;
 		}
-		Account.Exp--;
 
 		int currentLevel;
 		if (!Account.Skills.TryGetValue (Skill, out currentLevel)) {
 			currentLevel = 0;
 		}
 		if (currentLevel < Scheme.Levels) {
+			Account.Exp--;
 			currentLevel++;
 			Account.Skills[Skill] = currentLevel;
 			// At the cap, the label switches from "current/max", e.g. "2/3", to "MAX".

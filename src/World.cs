@@ -413,6 +413,10 @@ public class World : MonoBehaviour
             }
         }
 
+        // A flagged level also ends once no hero is left, however the last one went.
+        if (levelEnd && Player.CurrentHitPoints > 0)
+            CheckLevelEnds();
+
         var actors = transform.GetComponentsInChildren<Actor>();
         foreach (var actor in actors)
         {
@@ -539,6 +543,7 @@ public class World : MonoBehaviour
         var cpuActorsAlive = cpuActors.Where (x => x.CurrentHitPoints > 0);
         if (levelEnd && !cpuActorsAlive.Any ())
         {
+            levelEnd = false;
             OnLevelEnds(this, new EventArgs());
         }
     }

@@ -172,11 +172,36 @@ namespace Program.Tests
 			slots[(int)SkillEnum.Helicers].Up();
 			Assert.Equal("MAX", slots[(int)SkillEnum.Helicers].LevelLabel.text);
 			Assert.Equal(1, Account.Exp);
-			slots[(int)SkillEnum.Helicers].Up();
-			Assert.Equal(2, Account.Skills[SkillEnum.Helicers]);
 			Account.Exp = 0;
 			slots[(int)SkillEnum.Intellect].Up();
 			Assert.Equal(1, Account.Skills[SkillEnum.Intellect]);
+		}
+
+		[Fact]
+		public void UpOnAMaxSkillKeepsTheExp()
+		{
+			var game = Cave.Start("sleep");
+			Object.FindObjectOfType<SleepHandler>().OpenSkills();
+			game.Run("wait 0.04");
+			Account.Skills[SkillEnum.Intellect] = SkillDictionary.Items[SkillEnum.Intellect].Levels;
+			Account.Exp = 1;
+			Object.FindObjectsOfType<SkillSlot>()[(int)SkillEnum.Intellect].Up();
+			Assert.Equal(1, Account.Exp);
+			Assert.Equal(SkillDictionary.Items[SkillEnum.Intellect].Levels, Account.Skills[SkillEnum.Intellect]);
+		}
+
+		[Fact]
+		public void CatchingTheLastHeroEndsTheLevelOnceItIsFlagged()
+		{
+			var game = Cave.Start("main");
+			Cave.Floor(Cave.P + Vector3.left, 1);
+			Cave.Put(Cave.Talbot, Cave.P + up, 10);
+			game.Run("click Catch", "click Talbot(Clone)", "wait 0.02");
+			for (var i = 0; i < 10; i++) game.Run("press LeftArrow", "wait 0.02");
+			Assert.DoesNotContain("Все негодяи мертвы.", game.Run("screen"));
+			Assert.Contains("HUD/Messager/Text: Все негодяи мертвы.", game.Run("press LeftArrow", "wait 0.02", "screen"));
+			game.Run("wait 3.2");
+			Assert.Equal("sleep", Cave.Scene);
 		}
 
 		[Theory]
