@@ -49,10 +49,8 @@ public class CpuActor : Actor
 
                 AnimateHit(attackCounter);
 
-                // Resets to the cell before aiming, so the facing is computed from the cell
-                // itself.
-                transform.position = Cell;
-                var vec = targetCell.Value - transform.position;
+                // The facing is computed from the cell itself.
+                var vec = targetCell.Value - Cell;
                 var angle = Mathf.Atan2(vec.y, vec.x) * Mathf.Rad2Deg - 90f;
                 var angleAxis = Quaternion.AngleAxis(angle, Vector3.forward);
                 transform.rotation = angleAxis;

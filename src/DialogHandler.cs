@@ -32,6 +32,9 @@ public class DialogHandler : MonoBehaviour
 
 	public void SelectAnswer(int i)
 	{
+		// LoadNode leaves a slot blank past the node's answers or while its heroes live.
+		if (Answers[i].text.Length == 0)
+			return;
 		Answers[i].gameObject.GetComponent<AudioSource>().Play();
 		var answer = currentNode.Answers[i];
 

@@ -19,7 +19,7 @@ public class MinimapHandler: MonoBehaviour
         this.caveHeight = caveHeight;
         this.caveWidth = caveWidth;
         // Each cave cell maps to a 4×4 pixel block, so a 50×40 cave gives a 200×160 texture.
-        var texture = new Texture2D(caveWidth * 4, caveHeight * 4, TextureFormat.RGB24, false);
+        var texture = new Texture2D(caveWidth * 4, caveHeight * 4, TextureFormat.RGBA32, false);
 
         for (var y = 0; y < caveHeight; y++)
         {

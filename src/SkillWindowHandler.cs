@@ -11,9 +11,9 @@ public class SkillWindowHandler : MonoBehaviour
 	private void Update ()
 	{
 		// A zero-direction ray tests only the collider under the cursor. The tooltip is set up
-		// once when hovering starts, and it is cleared when no collider is hit.
+		// once when hovering starts, and it is cleared when no skill slot is hit.
 		RaycastHit2D hit = Physics2D.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition).origin, new Vector2 (0f, 0f));
-		if (hit) {
+		if (hit && hit.collider.gameObject.GetComponent<SkillSlot> () != null) {
 			if (CurrentSlot == null) {
 				CurrentSlot = hit.collider.gameObject.GetComponent<SkillSlot> ();
 				Tooltip.gameObject.SetActive (true);

@@ -50,7 +50,8 @@ public class World : MonoBehaviour
         Transition.BeginTransition ();
 
         // A null matrix means a fresh cave, so new lever states and targets are rolled; otherwise
-        // the saved cave is reused and the hidden room is carved again.
+        // the saved cave, which already holds the hidden room, is reused.
+        bool isVirtualPlace = false;
         if (Account.PassMatrix == null) {
             GenerateCave();
             Account.PassMatrix = PassMatrix;
@@ -65,12 +66,12 @@ public class World : MonoBehaviour
         }
         else {
             PassMatrix = Account.PassMatrix;
+            isVirtualPlace = true;
         }
 
-        bool isVirtualPlace = false;
         // Scans from the far corner down for the first 9x9 block that is entirely wall, so the
         // hidden room sits as far from the origin as the cave allows.
-        for (int i = caveWidth - 11; i >= 0; i--)
+        for (int i = caveWidth - 11; i >= 0 && !isVirtualPlace; i--)
         {
             for (int j = caveHeight - 11; j >= 0; j--)
             {
@@ -500,12 +501,12 @@ public class World : MonoBehaviour
             {
                 // Flame attacks count only half the armour; e.g. damage 10 against armour 6 gives
                 // dmg 6 and armour loses 4.
-                dmg = damage - targetActor.CurrentArmor / 2 - 1;
+                dmg = Mathf.Max(0, damage - targetActor.CurrentArmor / 2 - 1);
                 blockDmg = damage - dmg;
             }
             else
             {
-                dmg = damage - targetActor.CurrentArmor - 1;
+                dmg = Mathf.Max(0, damage - targetActor.CurrentArmor - 1);
                 blockDmg = damage - dmg;
             }
 

@@ -55,9 +55,11 @@ namespace UnityEngine
 			this.height = height;
 			pixels = new Color[width * height];
 		}
-		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
+		// RGB24 keeps no alpha: every pixel it stores is opaque.
+		readonly bool opaque;
+		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { opaque = format == TextureFormat.RGB24; }
 
-		public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color; }
+		public void SetPixel(int x, int y, Color color) { if (opaque) color.a = 1; if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color; }
 		public Color GetPixel(int x, int y) { return pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
 		public void Apply() { Applied++; }
 	}

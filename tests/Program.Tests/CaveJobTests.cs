@@ -132,6 +132,8 @@ namespace Program.Tests
 			Cave.Put(talbot, Cave.P + right);
 			game.Run("wait 0.02", "press LeftArrow");
 			Assert.Single(Object.FindObjectsOfType<SimpleAttack>());
+			game.Run("wait 0.1"); // the swing's lunge: 30% of the way to the player
+			Assert.True((talbot.transform.position - (Cave.P + right * 0.7f)).magnitude < 0.01f);
 			game.Run("wait 0.6");
 			Assert.True(Cave.Player.CurrentHitPoints < 100);
 			Assert.Empty(Object.FindObjectsOfType<Bullet>());
@@ -195,6 +197,7 @@ namespace Program.Tests
 			Assert.Equal(Color.green, texture.GetPixel(32 * 4, 32 * 4));
 			Assert.Equal(Color.green, texture.GetPixel((int)Account.SpecRoom.x * 4, (int)Account.SpecRoom.y * 4));
 			Assert.Equal(Color.black, texture.GetPixel(0, 255));
+			Assert.Equal(0, texture.GetPixel(33 * 4, 32 * 4).a); // open cells stay clear
 			game.Run("mouse 400 300", "down Mouse0", "mouse 500 350", "wait 0.04", "up Mouse0", "mouse 300 200", "wait 0.04");
 			Assert.Equal(new Vector3(500, 350), map.transform.position);
 			map.GetComponent<DragTransform>().OnPointerDown(new PointerEventData());
@@ -239,6 +242,8 @@ namespace Program.Tests
 			Assert.Equal(100, Cave.Player.CurrentHitPoints);
 			Assert.Equal(0, Time.timeScale);
 			Assert.Contains("HUD/SkillModal/SkillSlot(Clone)/Level: 0/5", game.Run("screen"));
+			game.Run("down Tab", "mouse 400 400", "wait 0.04", "up Tab"); // over the minimap, no slot
+			Assert.Empty(EngineLoop.Errors);
 			game.Run("click Close");
 			Assert.Equal(1, Time.timeScale);
 			Assert.False(World.IsSleep);
@@ -256,6 +261,10 @@ namespace Program.Tests
 			Assert.Equal("Почему ты пошел в пещеру один? ", Cave.Answers()[0]);
 			game.Run("click Answer1", "click Answer0");
 			Assert.Equal(new[] { "Конец", "", "" }, Cave.Answers());
+			text = Object.FindObjectOfType<DialogHandler>().Text.text;
+			game.Run("click Answer1"); // a blank slot does nothing
+			Assert.Equal(text, Object.FindObjectOfType<DialogHandler>().Text.text);
+			Assert.Empty(EngineLoop.Errors);
 			game.Run("click Answer0");
 			Assert.NotNull(Object.FindObjectOfType<SkillWindowHandler>());
 			Assert.Null(Object.FindObjectOfType<DialogHandler>());

@@ -108,11 +108,13 @@ namespace Program.Tests
 			AssertHiddenRoom(pass);
 			var levers = Account.Levers;
 			var firstRoom = Account.SpecRoom;
+			var floor = pass.Sum(column => column.Count(cell => cell == 0));
 			UnityEngine.SceneManagement.SceneManager.LoadScene("main");
 			game.Run("wait 0.04");
 			Assert.Same(pass, Cave.World.PassMatrix);
 			Assert.Same(levers, Account.Levers);
-			Assert.NotEqual(firstRoom, Account.SpecRoom);
+			Assert.Equal(firstRoom, Account.SpecRoom); // the saved cave keeps its one hidden room
+			Assert.Equal(floor, pass.Sum(column => column.Count(cell => cell == 0)));
 			AssertHiddenRoom(pass);
 		}
 

@@ -3,7 +3,9 @@ using System.Linq;
 using Assets.Scripts;
 using Assets.Scripts.Artifacts;
 using Assets.Scripts.Heroes;
+using Assets.Scripts.Locations;
 using Assets.Scripts.Quests;
+using Assets.Scripts.Tools;
 using Host;
 using UnityEngine;
 using UnityEngine.UI;
@@ -40,10 +42,10 @@ namespace Program.Tests
 		public static string Click(this Game game, Adventure adventure) { return game.ClickAt(adventure.transform.position); }
 
 		/// <summary>Sends the selected party to the adventure of that quest and waits until its window opens.</summary>
-		public static void GoTo(this Game game, string quest)
+		public static void GoTo(this Game game, string quest, string walk = "2.5")
 		{
 			game.Click(QuestManager.GetAdventure(quest));
-			game.Run("click ButtonGo", "wait 2.5");
+			game.Run("click ButtonGo", "wait " + walk);
 			Assert.True(Shown("QuestStepWindow"));
 		}
 	}
@@ -98,6 +100,10 @@ namespace Program.Tests
 			Assert.Single(GameManager.GetParties());
 			game.Run("press Escape", "wait 0.1");
 			Assert.False(TimeManager.Instance.Stopped);
+			game.Run("wait 30.2");
+			Assert.True(Shown("NotifierWindow"));
+			game.Run("press Escape", "click ButtonNewGame", "press Escape", "wait " + (TimeManager.Instance.DayDuration + 0.1f).ToString(CultureInfo.InvariantCulture));
+			Assert.Equal(2, TimeManager.Instance.Days);
 			game.Run("press Escape", "click ButtonExit");
 			Assert.True(game.Finished);
 			Assert.Empty(EngineLoop.Errors);
@@ -164,6 +170,28 @@ namespace Program.Tests
 			game.Run("wait 1.5");
 			Assert.Contains(party, GuildHall.Instance.RecoveringParties);
 			Assert.True(party.transform.position.magnitude < 0.1f);
+			Assert.Empty(EngineLoop.Errors);
+		}
+
+		[Fact]
+		public void G5_AFightsOutcomeBringsItsOwnEffects()
+		{
+			var game = GuildKit.Start();
+			var party = GuildKit.Party();
+			party.Heroes.ForEach(h => h.WearArtifact(ArtifactFactory.CreateChangeStr(ArtifactEnum.Ring1, -5)));
+			Singleton<LocationManager>.Instance.AddAdventure("Под оком Всевышнего", "ThiefAimingQuest");
+			game.GoTo("ThiefAimingQuest", "4.5");
+			game.Run("click Button1"); // attack the merchant: so weakened, the party loses to DC 33
+			Assert.Equal(new[] { 1, -2 }, new[] { party.Fame, party.Reputatuion });
+			Assert.Null(QuestManager.GetAdventure("ThiefAimingQuest"));
+			game.Run("click Button0", "wait 4.5");
+			party.Heroes.ForEach(h => { h.AddXP(2000); h.Hp = h.MaxHp; });
+			Singleton<LocationManager>.Instance.AddAdventure("Поместье Селту", "SpidersQuest");
+			game.GoTo("SpidersQuest", "4.5");
+			// the fast path, its pack fight won, then burning and the big spider won
+			game.Run("click Button1", "click Button0", "click Button0", "click Button0", "click Button0");
+			Assert.Equal(35, GameManager.Instance.Gold);
+			Assert.Null(QuestManager.GetAdventure("SpidersQuest"));
 			Assert.Empty(EngineLoop.Errors);
 		}
 

@@ -86,6 +86,15 @@ namespace Program.Tests
 		}
 
 		[Fact]
+		public void ALostFightStaysLostWhenHealingCoversTheDamage()
+		{
+			var priest = Make("Priest");
+			priest.AddXP(150); // level 6: power 10.5 against DC 11, 52.4 damage, 54 healed
+			Assert.False(Fight(new List<Hero> { priest }, 11, 0, 9));
+			Assert.Equal(100, priest.Hp);
+		}
+
+		[Fact]
 		public void DamageDistributorTakesSharesOfTheOriginalDamageUntilSpent()
 		{
 			var heroes = new[] { Make(""), Make("Warriror"), Make("Rogue"), Make("Wizard"), Make("") };
@@ -310,6 +319,8 @@ namespace Program.Tests
 		[InlineData(2, false, 99, 0)] // armour takes its value + 1, then is used up
 		[InlineData(2, true, 98, 0)]  // flame counts half the armour
 		[InlineData(4, true, 99, 1)]
+		[InlineData(6, false, 100, 2)] // armour above the damage takes it all: no heal
+		[InlineData(10, true, 100, 6)]
 		public void ResolveHitLetsArmourAndFlameShareTheDamage(int armor, bool flame, int hp, int armorLeft)
 		{
 			var attacker = NewActor<Actor>(100);

@@ -26,8 +26,9 @@ namespace Assets.Scripts
 		public void StartNewGame()
 		{
 			Utils.SetChildText(gameObject, "TextResult", string.Empty);
-			// Reloading the scene resets state, but time was stopped by EndOfGame, so it is
-			// resumed explicitly.
+			// Reloading the scene resets state, but time was stopped by EndOfGame or an open
+			// notification, so it is resumed explicitly.
+			Time.timeScale = 1;
 			SceneManager.LoadScene(SceneManager.GetActiveScene().name);
 			TimeManager.Instance.Continue();
 		}

@@ -17,7 +17,8 @@ namespace Assets.Scripts
 
 			var strBackwashes = string.Empty;
 			foreach (var backwash in questStep.Backwashes)
-				strBackwashes += backwash.GetDescription() + "\n";
+				if (backwash.GetDescription().Length != 0)
+					strBackwashes += backwash.GetDescription() + "\n";
 			var panelBackwashes = transform.FindChild("PanelBackwashes");
                 panelBackwashes.gameObject.SetActive(strBackwashes.Length != 0);
 			Utils.SetChildText(gameObject, "TextBackwashes", strBackwashes);

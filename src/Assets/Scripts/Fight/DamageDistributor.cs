@@ -10,10 +10,12 @@ namespace Assets.Scripts.Fight
     {
         private readonly double _originDamage;
         private double _restDamage;
+        private readonly Random _random;
 
         public DamageDistributor(double damage)
         {
             _originDamage = _restDamage = damage;
+            _random = new Random(DateTime.Now.Millisecond);
         }
 
         public void Damage(Hero hero)
@@ -24,25 +26,22 @@ namespace Assets.Scripts.Fight
             {
                 return;
             }
-            // Seeded from the clock's milliseconds per call, so heroes hit within the same
-            // millisecond get the same roll.
-            var random = new Random(DateTime.Now.Millisecond);
             double divider = 0.5;
             if (hero is Warriror)
             {
-                divider = random.Next(20, 40) / 100.0;
+                divider = _random.Next(20, 40) / 100.0;
             }
             if (hero is Rogue)
             {
-                divider = random.Next(20, 40) / 100.0;
+                divider = _random.Next(20, 40) / 100.0;
             }
             if (hero is Wizard)
             {
-                divider = random.Next(20, 40) / 100.0;
+                divider = _random.Next(20, 40) / 100.0;
             }
             if (hero is Priest)
             {
-                divider = random.Next(20, 40) / 100.0;
+                divider = _random.Next(20, 40) / 100.0;
             }
             // Each hit is 20 to 39 percent of the original damage, not of the remainder, e.g. 100
             // damage and 0.35 gives 35.

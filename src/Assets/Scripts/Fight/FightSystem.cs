@@ -42,7 +42,7 @@ namespace Assets.Scripts.Fight
             double damage = hpPool * R - healHp;
             if (damage <= 0)
             {
-                return true;
+                return victory;
             }
             var damageDistributor = new DamageDistributor(damage);
             // Damage goes to the healthiest heroes first, so low-HP heroes are spared when the

@@ -64,9 +64,8 @@ namespace Assets.Scripts.Quests.QuestInstances
             // gold. This step does not end the adventure; the two letter steps below do.
             step3_1_2.GoldBW(3);
 
-            // The xp set earlier is changed to 1 here, so it must stay after the earlier XpBW call
-            // on step3_1_1.
-            step3_1_1.XpBW(1);// Достижение заключается только в деньгах.
+            // Keeping the loot gives only 1 xp.
+            step3_1_2.XpBW(1);// Достижение заключается только в деньгах.
             //Это чтобы не было бонуса по приключениям, когда игрок ворует всё.
             
             QuestStep step4_1_2 = step3_1_2.AddQuestStep();

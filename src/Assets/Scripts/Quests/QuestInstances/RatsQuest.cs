@@ -33,7 +33,7 @@ namespace Assets.Scripts.Quests.QuestInstances
             Step2.Decision = "Спуститься в подвал и, рискуя жизнью, уничтожить крыс";
 
             Step2.VictoryQS.Description = "Радостный хозяин долго жмёт вам руку и оставляет мешочек золота в качестве оплаты.";
-            Step2.VictoryQS.DestroyAdventureBW().FameBW(1).ReputationBW(1).XpBW(12);
+            Step2.VictoryQS.DestroyAdventureBW().FameBW(1).ReputationBW(1).XpBW(12).GoldBW(10);
 
             Step2.DefeatQS.Description = "Партии еле удаётся выбраться из крысиного ада.";
             Step2.DefeatQS.DestroyAdventureBW();

@@ -62,10 +62,10 @@ namespace Assets.Scripts.Quests.QuestInstances
             FightQuestStep fightWinB = qSBurn.AddFightQuestStep(36);
             fightWinB.Decision = "Сразиться с паучищем";
             fightWinB.VictoryQS.Description = "Наконец, чудовище повержено. Переглянувшись, перемазанные кровью и паучьим ихором герои победоносно воздевают оружие к небу.\nПриключенцы очень любят деньги. Группа спешит за наградой быстро, словно стая лесных зверей, бегущая от лесного пожара.";
-            fightWinB.DestroyAdventureBW();
-            fightWinB.GoldBW(35);
-            fightWinB.XpBW(24);
-            fightWinB.ReputationBW(2);
+            fightWinB.VictoryQS.DestroyAdventureBW();
+            fightWinB.VictoryQS.GoldBW(35);
+            fightWinB.VictoryQS.XpBW(24);
+            fightWinB.VictoryQS.ReputationBW(2);
             fightWinB.DefeatQS.Description = "Ослепленное огнем и яростью чудовище расшвыривает приключенцев, как сухие листья. Выйдя из сражения и с трудом выбравшись из леса, перемазанные кровью и пеплом герои зачарованно смотрят на пылающие деревья и охваченное огнем поместье. Похоже, проблема с пауками всё-таки решена, жаль, что некому будет по достоинству оценить этот нелегкий труд.";
             fightWinB.DefeatQS.DestroyAdventureBW();
             fightWinB.DefeatQS.XpBW(24);

@@ -61,10 +61,10 @@ namespace Assets.Scripts.Quests.QuestInstances
             fightMerchant.VictoryQS.QuestSteps.Add(noMerch);
 
             fightMerchant.DefeatQS.Description = "Оказалось, что купец предпочёл количество охранников качеству. Партии еле удаётся унести ноги от профессиональных бойцов.";
-            fightMerchant.DestroyAdventureBW();
+            fightMerchant.DefeatQS.DestroyAdventureBW();
             fightMerchant.DefeatQS.XpBW(4);
-            fightMerchant.ReputationBW(-2);
-            fightMerchant.FameBW(1);
+            fightMerchant.DefeatQS.ReputationBW(-2);
+            fightMerchant.DefeatQS.FameBW(1);
             // This is the same instance already under qSNextStep, not a copy.
             FirstStep.QuestSteps.Add(fightMerchant);
         }
