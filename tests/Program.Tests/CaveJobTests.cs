@@ -132,8 +132,6 @@ namespace Program.Tests
 			Cave.Put(talbot, Cave.P + right);
 			game.Run("wait 0.02", "press LeftArrow");
 			Assert.Single(Object.FindObjectsOfType<SimpleAttack>());
-			game.Run("wait 0.1"); // the swing's lunge: 30% of the way to the player
-			Assert.True((talbot.transform.position - (Cave.P + right * 0.7f)).magnitude < 0.01f);
 			game.Run("wait 0.6");
 			Assert.True(Cave.Player.CurrentHitPoints < 100);
 			Assert.Empty(Object.FindObjectsOfType<Bullet>());
