@@ -39,7 +39,7 @@ public class CpuArcherActor : CpuActor
         base.BeginAttack(targetActor, world);
 
         // The arrow prefab must carry a Bullet component.
-        var obj = Instantiate(ArrowPrefab) as GameObject;
+        var obj = Instantiate(ArrowPrefab);
 
         var att = obj.GetComponent<Bullet>();
         att.OwnerActor = this;

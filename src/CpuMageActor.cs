@@ -39,7 +39,7 @@ public class CpuMageActor : CpuActor
         base.BeginAttack(targetActor, world);
 
         // The fireball prefab must carry a Bullet component.
-        var obj = Instantiate(FireballPrefab) as GameObject;
+        var obj = Instantiate(FireballPrefab);
 
         var att = obj.GetComponent<Bullet>();
         att.OwnerActor = this;

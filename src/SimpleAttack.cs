@@ -16,7 +16,7 @@ public class SimpleAttack : Attack
 			return;
 		}
 
-		global::World.ResolveHit(OwnerActor, TargetActor);
+		World.ResolveHit(OwnerActor, TargetActor);
 
 		if (TargetActor.CurrentHitPoints <= 0)
 			OnTargetDead();

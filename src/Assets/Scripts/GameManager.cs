@@ -86,13 +86,13 @@ namespace Assets.Scripts
             }
             
             var guild = Guild.Guild.Instance;
-            var partyInstance = (GameObject)Instantiate(PartyPrefub, guild.gameObject.transform.position, new Quaternion());
+            var partyInstance = Instantiate(PartyPrefub, guild.gameObject.transform.position, new Quaternion());
             var newParty = partyInstance.GetComponent<Party>();
             newParty.CreateFromEmbryo(partyEmbryo);
             guild.RecoveringParties.Add(newParty);
 
             var canvas = FindObjectOfType<Canvas>();
-            var panelInstance = (GameObject) Instantiate(PanelPartyPrefub, new Vector2(), new Quaternion(), canvas.transform);
+            var panelInstance = Instantiate(PanelPartyPrefub, new Vector2(), new Quaternion(), canvas.transform);
             var panel = panelInstance.GetComponent<PanelPartyManager>();
             // The true flag makes this the main panel that selection and layout look up.
             panel.Create(newParty, true);

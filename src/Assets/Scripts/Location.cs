@@ -27,7 +27,7 @@ namespace Assets.Scripts
 			// The instance is placed at this location's position but parented with
 			// worldPositionStays false, so the position is kept as local coordinates under the
 			// parent.
-			var adventureObj = (GameObject)Instantiate(AdventurePrefub,
+			var adventureObj = Instantiate(AdventurePrefub,
 					transform.position,
 					new Quaternion());
 			// Requires a scene object named "Adventures"; without it the next line throws.

@@ -30,7 +30,7 @@ namespace Assets.Scripts.Fight
             double P = CountHeroesPower(_party);
             // With P = 20 and DC 15, R = 0.25, so the damage is 0.375 times the HP pool; if P is 0
             // the ratio is not finite.
-            double R = (P - _dc) / (float)P;
+            double R = (P - _dc) / P;
             if (R > 1)
             {
                 return true;
