@@ -51,7 +51,7 @@ public class World : MonoBehaviour
 
         // A null matrix means a fresh cave, so new lever states and targets are rolled; otherwise
         // the saved cave, which already holds the hidden room, is reused.
-        bool isVirtualPlace = false;
+        bool isSpecRoomPlaced = false;
         if (Account.PassMatrix == null) {
             GenerateCave();
             Account.PassMatrix = PassMatrix;
@@ -66,12 +66,12 @@ public class World : MonoBehaviour
         }
         else {
             PassMatrix = Account.PassMatrix;
-            isVirtualPlace = true;
+            isSpecRoomPlaced = true;
         }
 
         // Scans from the far corner down for the first 9x9 block that is entirely wall, so the
         // hidden room sits as far from the origin as the cave allows.
-        for (int i = caveWidth - 11; i >= 0 && !isVirtualPlace; i--)
+        for (int i = caveWidth - 11; i >= 0 && !isSpecRoomPlaced; i--)
         {
             for (int j = caveHeight - 11; j >= 0; j--)
             {
@@ -127,13 +127,13 @@ public class World : MonoBehaviour
 						Account.SpecRoom = new Vector3(i + 4, j + 4);
 						CreateTransisions (new Vector3(i + 4, j + 4), connectPos);
 
-						isVirtualPlace = true;
+						isSpecRoomPlaced = true;
                         break;
                     }
                 }
             }
 
-            if (isVirtualPlace) break;
+            if (isSpecRoomPlaced) break;
         }
 
         Account.LeverPositions = new Vector3[3];
@@ -204,21 +204,21 @@ public class World : MonoBehaviour
                 }
             }
 
-            GameObject heroPrefab;
+            GameObject heroGo;
             if (hero > 0)
             {
                 // Named prefabs are ordered by enum value, Talbot=1 at index 0.
-                heroPrefab = Instantiate(NamedHeroPrefabs[(int) hero - 1]);
+                heroGo = Instantiate(NamedHeroPrefabs[(int) hero - 1]);
             }
             else
             {
                 int x = UnityEngine.Random.Range(0, KnightHeroPrefabs.Length);
-                heroPrefab = Instantiate(KnightHeroPrefabs[x]);
+                heroGo = Instantiate(KnightHeroPrefabs[x]);
             }
 
-            heroPrefab.transform.SetParent(transform, true);
+            heroGo.transform.SetParent(transform, true);
 
-            var heroActor = heroPrefab.GetComponent<CpuActor>();
+            var heroActor = heroGo.GetComponent<CpuActor>();
             // Six start slots around the first room; a party larger than six would index past this
             // array.
             var offsets = new Vector3[]

@@ -201,8 +201,8 @@ namespace Assets.Scripts
             RectTransform rt = PanelPartyPrefub.GetComponent<RectTransform>();
             var panels = FindObjectsOfType<PanelPartyManager>().Where(m => m.Main).ToList();
             var canvas = FindObjectOfType<Canvas>();
-            var transform = canvas.GetComponent<RectTransform>();
-            float canvasY = transform.rect.size.y;
+            var canvasRect = canvas.GetComponent<RectTransform>();
+            float canvasY = canvasRect.rect.size.y;
             Debug.Log("parties.Count: " + parties.Count);
             for (int i = 0; i < parties.Count; i++)
             {
