@@ -114,7 +114,6 @@ public class World : MonoBehaviour
 
                                 PassMatrix[i + k][j + l] = 0;
                             }
-                            if (!isFree) continue;
                         }
 
                         // Joins the room to the nearest cave room by a carved corridor;

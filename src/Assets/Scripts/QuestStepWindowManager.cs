@@ -24,7 +24,7 @@ namespace Assets.Scripts
 			Utils.SetChildText(gameObject, "TextBackwashes", strBackwashes);
 
 			// The window has exactly four choice buttons; choices past the fourth are not shown.
-			for (var a = 0; a < 4; a++)
+			for (var a = 0; a < _buttons.Length; a++)
 			{
 				if (questStep.QuestSteps.Count <= a)
 					_buttons[a].gameObject.SetActive(false);

@@ -24,9 +24,8 @@ namespace Assets.Scripts.Contracts
             var locations = Resources.FindObjectsOfTypeAll<Location>();
             _locationNames = locations.Select(l => l.Name).ToList();
 
-            var dtNow = System.DateTime.Now;
             // Seeded from the clock's milliseconds, so a run gets one of only 1000 seeds.
-            Random.InitState(dtNow.Millisecond);
+            Random.InitState(System.DateTime.Now.Millisecond);
 
             _contracts = new System.Collections.Generic.List<ContractInfo>
                         {

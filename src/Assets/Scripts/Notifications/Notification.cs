@@ -139,7 +139,6 @@ namespace Assets.Scripts.Notifications
 			Utils.SetChildText(gameObject, "TextBody", notification.Description);
 			_notification = notification;
 			Utils.WindowOnTop(this);
-                var btnAccept = Utils.FindDeepChild(transform, "Button3");
             }
 
 		public void Accept()
